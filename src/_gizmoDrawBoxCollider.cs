@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class _gizmoDrawBoxCollider : MonoBehaviour {
+
+	BoxCollider[] colliders;
+	
+	void Start()
+	{
+		// Filled only in Start. Outside play mode colliders stays null and nothing is drawn.
+		colliders = gameObject.GetComponentsInChildren(typeof(BoxCollider)) as BoxCollider[];
+	}
+	
+	//--- edits gizmos to represent the boxcollider correctly ---
+	void OnDrawGizmos()
+	{
+		if(colliders == null){
+			return;
+		}
+		
+		Gizmos.color = Color.green;
+		
+		foreach(BoxCollider b in colliders){
+			// Drawn at the object's position with the world bounds size.
+			Gizmos.DrawWireCube(b.gameObject.transform.position, new Vector3(b.bounds.size.x, b.bounds.size.y, b.bounds.size.z));
+		}
+	}
+}

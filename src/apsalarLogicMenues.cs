@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Този логика компонент предава масове събщите в apsalarEventCollection.ss при стартирани сцени.
+/// </summary>
+public class apsalarLogicMenues : MonoBehaviour {
+	/// <summary>
+	/// This runs at every scene start. The session time reported is whatever the last pause stored.
+	/// </summary>
+	void Start () {
+		apsalarEventCollection.apsalarSendAudioMusic();
+		apsalarEventCollection.apsalarSendAudioSFX();
+		apsalarEventCollection.apsalarSendLanguage();
+		apsalarEventCollection.apsalarSendSessionTime();
+		apsalarEventCollection.apsalarSendProVersion();
+	}
+	
+	void OnApplicationPause(){
+		PlayerPrefs.SetInt("SessionTime",(int)Time.time);
+	}
+}
