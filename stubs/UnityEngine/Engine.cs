@@ -26,6 +26,15 @@ namespace UnityEngine
         static string pendingLevel;
         static AsyncOperation pendingAsync;
 
+        /// <summary>A fresh start of the program: the clock at zero and no input held.</summary>
+        public static void Restart()
+        {
+            Time.now = Time.levelLoadTime = fixedTime = 0;
+            FrameCount = 0;
+            QuitRequested = false;
+            Input.Reset();
+        }
+
         internal static void Register(GameObject go) => objects.Add(go);
         internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToList();
 

@@ -26,7 +26,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Engine.LiveObjects().SelectMany(go => go.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+            var found = Engine.LiveObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
             var typed = Array.CreateInstance(type, found.Length);
             Array.Copy(found, typed, found.Length);
             return (Object[])typed;
