@@ -42,9 +42,10 @@ public abstract class Harness
 	protected static GUI.Draw Drawn(string content) => GUI.Drawn.LastOrDefault(d => d.content == content || d.content == "\"" + content + "\"");
 
 	/// <summary>Clicks the middle of what was drawn last frame with the given texture or text.</summary>
-	protected void ClickOn(string content)
+	protected void ClickOn(string content, int nth = 0)
 	{
-		var d = Drawn(content) ?? throw new InvalidOperationException(content + " is not on the screen");
+		var d = GUI.Drawn.Where(x => x.content == content || x.content == "\"" + content + "\"").ElementAtOrDefault(nth)
+			?? throw new InvalidOperationException(content + " is not on the screen");
 		Do($"click {d.rect.center.x.ToString(CultureInfo.InvariantCulture)} {d.rect.center.y.ToString(CultureInfo.InvariantCulture)}");
 	}
 

@@ -16,6 +16,8 @@ namespace UnityEngine
         public static Action<string> SceneLoader;
         public static float FrameTime = 1f / 60f;
         public const float FixedStep = 0.02f;
+        /// <summary>How long LoadLevelAsync takes, as loading a level does on a device.</summary>
+        public static float AsyncLoadSeconds = 1f;
         public static bool QuitRequested;
         public static int FrameCount { get; private set; }
 
@@ -24,6 +26,7 @@ namespace UnityEngine
         static int suspendAwake;
         static double fixedTime;
         static string pendingLevel;
+        static double pendingAt;
         static AsyncOperation pendingAsync;
 
         /// <summary>A fresh start of the program: the clock at zero and no input held.</summary>
@@ -58,6 +61,7 @@ namespace UnityEngine
         {
             pendingLevel = name;
             pendingAsync = async;
+            pendingAt = Time.now + (async != null ? AsyncLoadSeconds : 0);
         }
 
         /// <summary>One frame: starts, fixed steps with their trigger messages, updates, coroutines, late updates, GUI, destroys.</summary>
@@ -81,7 +85,7 @@ namespace UnityEngine
             GUI.RunPasses(Started().ToList());
             FlushDestroys();
             Input.EndFrame();
-            if (pendingLevel != null)
+            if (pendingLevel != null && Time.now >= pendingAt - 1e-9)
             {
                 var async = pendingAsync;
                 LoadScene(pendingLevel);
