@@ -7,10 +7,16 @@ using UnityEngine;
 /// <summary>The engine host: loads a scene, then reads one command a line from standard input.</summary>
 public static class Program
 {
+	public const string PromoService = "http://www.promo-service.example";
+
 	public static int Main(string[] args)
 	{
 		string prefsFile = Environment.GetEnvironmentVariable("PLAYER_PREFS") ?? "playerprefs.json";
 		PlayerPrefs.LoadFrom(prefsFile);
+		// the promo-code service stand-in, reached through the address written in the scripts
+		string codes = Environment.GetEnvironmentVariable("PROMO_CODES") ?? Path.Combine(Resources.Folder, "..", "stubs", "PromoServer", "codes.txt");
+		using var promo = new PromoServer(codes);
+		WWW.AddressMap.TryAdd(PromoService, promo.Address);
 		Engine.SceneLoader = Scenes.Build;
 		Engine.LoadScene(args.Length > 0 ? args[0] : "00_splashScreen");
 		string line;
@@ -50,7 +56,7 @@ public static class Program
 				if (a.Length > 2) Engine.Run(F(a[2]) - Engine.FrameTime);
 				Input.SetKey(key, false);
 				break;
-			case "type": Input.Type(line.Substring(line.IndexOf(' ') + 1)); Engine.Frame(); break;
+			case "type": Input.Type(line.Substring(line.IndexOf(' ') + 1).Replace("\\b", "\b")); Engine.Frame(); break;
 			case "pause": Engine.Broadcast("OnApplicationPause", true); break;
 			case "screen": foreach (var d in GUI.Drawn) Console.WriteLine(d); break;
 			case "objects": Objects(); break;
