@@ -146,7 +146,4 @@ public static partial class Scenes
 		AudioMaster();
 		ButtonSounds();
 	}
-
-	/// <summary>The level board comes with the level issue; until then a level is an empty scene.</summary>
-	static void Level(string name) { }
 }

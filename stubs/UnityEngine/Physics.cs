@@ -83,7 +83,7 @@ namespace UnityEngine
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 var b = c.bounds;
                 if (b.ContainsStrictly(origin)) continue;
-                if (Enter(origin, d, b, out float t) && t <= distance && t < best)
+                if (Enter(origin, d, b, out float t) && t < distance && t < best)
                 {
                     best = t;
                     hitInfo = new RaycastHit { collider = c, distance = t, point = origin + d * t };
