@@ -35,13 +35,12 @@ public static partial class Scenes
 	}
 
 	/// <summary>A particle effect that restarts after a frame and removes itself when done.</summary>
-	static GameObject Effect(string name, bool rotate = false)
+	static GameObject Effect(string name)
 	{
 		var fx = Prefab(name);
 		Add<ParticleSystem>(fx);
 		Add<CFX_AutoDestructShuriken>(fx);
 		Add<CFX_ShurikenThreadFix>(fx);
-		if (rotate) Add<CFX2_AutoRotate>(fx);
 		return fx;
 	}
 
@@ -111,7 +110,9 @@ public static partial class Scenes
 		teleport.tex_bombSymbolUsing = Tex("el_item_portal_using");
 		teleport.mat_highlight = new Material("highlight");
 		teleport.go_teleportFX = Effect("fx_teleport");
-		teleport.go_teleportTargetFX = Effect("fx_teleportTarget", true);
+		teleport.go_teleportTargetFX = Prefab("fx_teleportTarget");
+		Add<ParticleSystem>(teleport.go_teleportTargetFX).loop = true;
+		Add<CFX2_AutoRotate>(teleport.go_teleportTargetFX);
 		teleport.go_teleportSoundInit = SoundPrefab("sound_teleportInit");
 		teleport.go_teleportSoundEnd = SoundPrefab("sound_teleportEnd");
 		Add<guiTextLocalisazion>(state);
@@ -159,8 +160,7 @@ public static partial class Scenes
 		goal.tr_checkpointUnlocked = Obj("ringUnlocked", "Untagged", checkpoint.transform).transform;
 		goal.tr_checkpointLocked_1 = Obj("ringLockedInner", "Untagged", checkpoint.transform).transform;
 		goal.tr_checkpointLocked_2 = Obj("ringLockedOuter", "Untagged", checkpoint.transform).transform;
-		foreach (var ring in new[] { goal.tr_checkpointUnlocked, goal.tr_checkpointLocked_1, goal.tr_checkpointLocked_2 })
-			Add<_smoothRotation>(ring.gameObject).rotation = _smoothRotation.rotationSence.yAxis;
+		Add<_smoothRotation>(goal.tr_checkpointUnlocked.gameObject).rotation = _smoothRotation.rotationSence.yAxis;
 		goal.go_firework = Obj("firework", "Untagged", checkpoint.transform, new Vector3(0, 2, 0));
 		Add<ParticleEmitter>(goal.go_firework);
 		goal.go_checkpointMatch = Effect("fx_checkpointMatch");

@@ -102,7 +102,8 @@ namespace UnityEngine
         /// <summary>Sends a message to every active script, as Unity's SendMessage to all objects does.</summary>
         public static void Broadcast(string message, object argument)
         {
-            foreach (var c in Started()) Call(c, message, argument);
+            foreach (var c in LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>().Where(c => c.enabled && c.awoken).ToList())
+                Call(c, message, argument);
         }
 
         static IEnumerable<MonoBehaviour> Started() =>
