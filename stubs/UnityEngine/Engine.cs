@@ -102,13 +102,14 @@ namespace UnityEngine
         /// <summary>Sends a message to every active script, as Unity's SendMessage to all objects does.</summary>
         public static void Broadcast(string message, object argument)
         {
-            foreach (var c in LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>().Where(c => c.enabled && c.awoken).ToList())
-                Call(c, message, argument);
+            foreach (var c in Scripts().ToList()) Call(c, message, argument);
         }
 
-        static IEnumerable<MonoBehaviour> Started() =>
+        /// <summary>The awake, enabled scripts on active objects.</summary>
+        static IEnumerable<MonoBehaviour> Scripts() =>
             LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList())
-                .OfType<MonoBehaviour>().Where(c => !c.destroyed && c.enabled && c.started);
+                .OfType<MonoBehaviour>().Where(c => !c.destroyed && c.enabled && c.awoken);
+        static IEnumerable<MonoBehaviour> Started() => Scripts().Where(c => c.started);
 
         static void Send(string message)
         {
@@ -118,9 +119,7 @@ namespace UnityEngine
 
         static void RunStarts()
         {
-            var pending = LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .OfType<MonoBehaviour>().Where(c => c.awoken && !c.started && c.enabled).ToList();
-            foreach (var c in pending)
+            foreach (var c in Scripts().Where(c => !c.started).ToList())
             {
                 if (c.destroyed) continue;
                 c.started = true;

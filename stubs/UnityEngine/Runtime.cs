@@ -111,7 +111,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        public readonly Dictionary<string, Vector2> textureOffsets = new Dictionary<string, Vector2>();
+        readonly Dictionary<string, Vector2> textureOffsets = new Dictionary<string, Vector2>();
         public Material(string name) { this.name = name; colors["_Color"] = Color.white; }
         public Material(Material source)
         {
@@ -127,7 +127,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material[] sharedMaterials = new Material[0];
         HashSet<Material> ownCopies = new HashSet<Material>();
         internal override void OnCloned() { ownCopies = new HashSet<Material>(); sharedMaterials = (Material[])sharedMaterials.Clone(); }
