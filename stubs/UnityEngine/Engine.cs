@@ -137,6 +137,8 @@ namespace UnityEngine
             return methods[(type, name)] = m;
         }
 
+        internal static bool Has(Component target, string name) => Find(target.GetType(), name) != null;
+
         /// <summary>Calls a message by name, with or without its one argument; an exception is logged and the loop goes on.</summary>
         public static object Call(Component target, string name, object argument, bool required = false)
         {

@@ -115,11 +115,11 @@ namespace UnityEngine
         /// <summary>One fixed step: each trigger box that overlaps another box gets OnTriggerEnter once, then OnTriggerStay.</summary>
         internal static void Step()
         {
-            var all = Live();
+            var all = Live().Select(c => (collider: c, box: c.bounds)).ToList();
             var now = new HashSet<(Collider, Collider)>();
-            foreach (var trigger in all.Where(c => c.isTrigger))
+            foreach (var trigger in all.Where(c => c.collider.isTrigger))
                 foreach (var other in all)
-                    if (other.gameObject != trigger.gameObject && trigger.bounds.Overlaps(other.bounds)) now.Add((trigger, other));
+                    if (other.collider.gameObject != trigger.collider.gameObject && trigger.box.Overlaps(other.box)) now.Add((trigger.collider, other.collider));
             var before = touching;
             touching = now;
             foreach (var (trigger, other) in now.ToList())
