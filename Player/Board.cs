@@ -148,7 +148,7 @@ public static partial class Scenes
 		Cube(Obj("cubePlayer", "Player", null, Cell(-3.5f, 0.5f)), _cubeBehavior.listCubeType.playerCube);
 		Add<cubeJumpingTwist>(GameObject.Find("cubePlayer"));
 		var blue = Obj("cubeBlue", "CubeBlue", null, Cell(-2.5f, 0.5f));
-		Cube(blue, _cubeBehavior.listCubeType.pushableCube);
+		Cube(blue, name.StartsWith("S3") ? _cubeBehavior.listCubeType.pushableCubeEndless : _cubeBehavior.listCubeType.pushableCube);
 		Add<_cubeTrapDetection>(blue);
 
 		var checkpoint = Trigger("checkpointBlue", -0.5f, 0.5f);

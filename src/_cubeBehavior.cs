@@ -71,10 +71,9 @@ public class _cubeBehavior : MonoBehaviour {
 							if(m_checkCollisions(direction)) {
 								//if cube hit was pushable
 								if(hit.collider.gameObject.GetComponent<_cubeBehavior>()) {
-									// Only pushableCube and playerCubeEndless targets are pushed;
-									// pushableCubeEndless and plain playerCube targets leave the
-									// roll pending without cancelling it.
-									if(hit.collider.gameObject.GetComponent<_cubeBehavior>().cubeType == listCubeType.pushableCube || hit.collider.gameObject.GetComponent<_cubeBehavior>().cubeType == listCubeType.playerCubeEndless) {
+									// Only pushableCube and pushableCubeEndless targets are pushed;
+									// player cube targets leave the roll pending without cancelling it.
+									if(hit.collider.gameObject.GetComponent<_cubeBehavior>().cubeType == listCubeType.pushableCube || hit.collider.gameObject.GetComponent<_cubeBehavior>().cubeType == listCubeType.pushableCubeEndless) {
 										// The push direction runs from the target to this cube;
 										// m_pushCube moves against it, so the target moves away
 										// from the roller.

@@ -26,8 +26,7 @@ public class _guiMenuManager : MonoBehaviour
 			PlayerPrefs.SetInt("menuNo",1);
 		}
 
-		// Only five system languages are mapped; any other leaves the key unset, so this check
-		// runs again on every start.
+		// Five system languages are mapped; any other starts in English.
 		if(PlayerPrefs.GetInt("language",-1)==-1)
 		{
 			if(Application.systemLanguage==SystemLanguage.English)
@@ -49,6 +48,10 @@ public class _guiMenuManager : MonoBehaviour
 			else if(Application.systemLanguage==SystemLanguage.Japanese)
 			{
 				PlayerPrefs.SetInt("language",5);
+			}
+			else
+			{
+				PlayerPrefs.SetInt("language",1);
 			}
 		}
 

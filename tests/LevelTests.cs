@@ -56,6 +56,16 @@ public class LevelTests : Harness
 	}
 
 	[Fact]
+	public void AStageThreeCubeIsPushedOnRatherThanRolledInto()
+	{
+		Level("S3L1");
+		Assert.Equal(_cubeBehavior.listCubeType.pushableCubeEndless, GameObject.Find("cubeBlue").GetComponent<_cubeBehavior>().cubeType);
+		Move("RightArrow");
+		Assert.Equal(-1.5f, At("cubeBlue").x, 1);
+		Assert.Equal(new Vector3(-2.5f, 0.5f, 0.5f), At("cubePlayer"));
+	}
+
+	[Fact]
 	public void APushAgainstAWallIsRefusedAndShakesTheCube()
 	{
 		Level();

@@ -41,13 +41,13 @@ public class MenuTests : Harness
 	}
 
 	[Fact]
-	public void SamsungEditionAsksForNoReviewAndUnmappedLanguageStaysUnset()
+	public void SamsungEditionAsksForNoReviewAndUnmappedLanguageStartsInEnglish()
 	{
 		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		Play("02_menues", () => Find<appType>().gameType = appType.appTypeList.appAndroidProSamsung);
 		Do("wait 0.1");
 		Assert.DoesNotContain(Logs, l => l.StartsWith("Review prompt"));
-		Assert.False(PlayerPrefs.HasKey("language"));
+		Assert.Equal(1, PlayerPrefs.GetInt("language"));
 		Assert.Contains("Language: EN", Apsalar.Events);
 	}
 
