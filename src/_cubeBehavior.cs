@@ -72,7 +72,7 @@ public class _cubeBehavior : MonoBehaviour {
 								//if cube hit was pushable
 								if(hit.collider.gameObject.GetComponent<_cubeBehavior>()) {
 									// Only pushableCube and pushableCubeEndless targets are pushed;
-									// player cube targets leave the roll pending without cancelling it.
+									// a player cube target cancels the roll like a wall.
 									if(hit.collider.gameObject.GetComponent<_cubeBehavior>().cubeType == listCubeType.pushableCube || hit.collider.gameObject.GetComponent<_cubeBehavior>().cubeType == listCubeType.pushableCubeEndless) {
 										// The push direction runs from the target to this cube;
 										// m_pushCube moves against it, so the target moves away
@@ -85,6 +85,9 @@ public class _cubeBehavior : MonoBehaviour {
 											b_isMoving = false;
 											direction = listDirection.none;
 										}
+									} else {
+										b_isMoving = false;
+										direction = listDirection.none;
 									}
 								} else {
 									// cancel movement

@@ -73,9 +73,9 @@ public class _gameState : MonoBehaviour {
 		}
 
 		//--- check if game is won and prevent simultanous cube is in place was used (waiting process) ---
-		if(b_allCubesInPlace){
+		if(b_allCubesInPlace && !b_gamePaused){
 			// All cubes must stay in place for a full f_winWaitTime. Any frame with a cube out of
-			// place restarts the wait at 0.
+			// place, or paused, restarts the wait at 0.
 			f_winWaitCurrent += Time.deltaTime;
 		}
 		else{

@@ -20,8 +20,8 @@ public class _gizmoDrawBoxCollider : MonoBehaviour {
 		Gizmos.color = Color.green;
 		
 		foreach(BoxCollider b in colliders){
-			// Drawn at the object's position with the world bounds size.
-			Gizmos.DrawWireCube(b.gameObject.transform.position, new Vector3(b.bounds.size.x, b.bounds.size.y, b.bounds.size.z));
+			// Drawn at the world bounds' centre and size.
+			Gizmos.DrawWireCube(b.bounds.center, new Vector3(b.bounds.size.x, b.bounds.size.y, b.bounds.size.z));
 		}
 	}
 }

@@ -71,6 +71,7 @@ public class cubeJump : MonoBehaviour {
 		// The start pose is stored so the fall ends exactly where the jump began.
 		v3_cubePosition = transform.position;
 		q_rotation 		= transform.rotation;
+		f_twistAngleCurrent = 0;
 		i_state 		= 1;
 	}
 	

@@ -97,9 +97,9 @@ public class guiIngamePause : MonoBehaviour {
 			guiSkin.horizontalSlider.padding.top = ( int )( v2_sizeSlider.y * 0.5f );
 	
 			//player music volume slider
-			PlayerPrefs.SetFloat( "vol_music", GUI.HorizontalSlider( r_sliderMusic, PlayerPrefs.GetFloat( "vol_music" ), 0, 1.0f ) );
+			PlayerPrefs.SetFloat( "vol_music", GUI.HorizontalSlider( r_sliderMusic, PlayerPrefs.GetFloat( "vol_music", 1.0f ), 0, 1.0f ) );
 			//player sfx volume slider
-			PlayerPrefs.SetFloat( "vol_sfx", GUI.HorizontalSlider( r_sliderSFX, PlayerPrefs.GetFloat( "vol_sfx" ), 0, 1.0f ) );
+			PlayerPrefs.SetFloat( "vol_sfx", GUI.HorizontalSlider( r_sliderSFX, PlayerPrefs.GetFloat( "vol_sfx", 1.0f ), 0, 1.0f ) );
 			//quit menu
 			//button continue
 			if( GUI.Button( r_buttonContinue , tex_buttonContinue ) ) { 

@@ -319,8 +319,8 @@ public class guiMenuLevelSelect : MonoBehaviour
 		}
 		
 		
-		// Each frame refreshes only one of the two samples, taking turns. B minus A is then the x
-		// change between the last two frames.
+		// Each call refreshes only one of the two samples, taking turns. The newer sample minus the
+		// older one is then the x change since the call before.
 		if(b_frameSwitch)
 		{
 			i_frameSwitchCount_A = (int)Input.mousePosition.x;
@@ -335,7 +335,7 @@ public class guiMenuLevelSelect : MonoBehaviour
 		if(Input.GetMouseButton(0))
 		{
 			m_findNewTargetPosition();
-			i_stagePositionNow = i_stagePositionNow + (i_frameSwitchCount_B - i_frameSwitchCount_A);
+			i_stagePositionNow = i_stagePositionNow + (b_frameSwitch ? i_frameSwitchCount_B - i_frameSwitchCount_A : i_frameSwitchCount_A - i_frameSwitchCount_B);
 		}
 		
 		if(releaseSwitch)
@@ -360,7 +360,7 @@ public class guiMenuLevelSelect : MonoBehaviour
 			int i_stagePositionNow_temp = i_stagePositionNow;
 			// Lerp with Time.deltaTime moves a small share of the remaining gap each frame. With
 			// 40 px left and dt 0.016 the step is 0.64 px, which the int cast drops. The branch
-			// below then forces a 1 px step so the snap still moves.
+			// below then forces a 1 px step so the snap still moves, and none once it is there.
 			i_stagePositionNow = (int)Mathf.Lerp(i_stagePositionNow, i_targetPosition, Time.deltaTime);
 			if(i_stagePositionNow_temp == i_stagePositionNow)
 			{
@@ -368,7 +368,7 @@ public class guiMenuLevelSelect : MonoBehaviour
 				{
 					i_stagePositionNow -= 1;
 				}
-				else
+				else if(i_targetPosition > i_stagePositionNow)
 				{
 					i_stagePositionNow += 1;
 				}
@@ -493,7 +493,7 @@ public class guiMenuLevelSelect : MonoBehaviour
 		//phone buttons
 		r_butHome = new Rect(Screen.width * 0.33f-v2_sizeButSmall.x*0.5f, Screen.height * 0.83f-v2_sizeButSmall.y*0.5f, v2_sizeButSmall.x, v2_sizeButSmall.y);
 		r_butOptions = new Rect(Screen.width * 0.66f, Screen.height * 0.83f-v2_sizeButSmall.y*0.5f, v2_sizeButSmall.x, v2_sizeButSmall.y);
-		r_butShop = new Rect(Screen.width * 0.5f-v2_sizeButSmall.x*0.5f, Screen.height * 0.88f-v2_sizeButBig.y*0.5f, v2_sizeButBig.x, v2_sizeButBig.y);
+		r_butShop = new Rect(Screen.width * 0.5f-v2_sizeButBig.x*0.5f, Screen.height * 0.88f-v2_sizeButBig.y*0.5f, v2_sizeButBig.x, v2_sizeButBig.y);
 		//dots
 		r_elDots = new Rect(Screen.width*0.5f-v2_sizeElDots.x*0.25f, Screen.height*0.72f, v2_sizeElDots.x, v2_sizeElDots.y);
 		//level screen

@@ -480,8 +480,8 @@ public class guiMenuShop : MonoBehaviour {
 		v2_sizeButBuyItem.y = v2_sizeElLowerRow.x * 0.22f * 0.3f;
 		v2_sizeTextCount.x = v2_sizeButUpperRow.x / 2;
 		v2_sizeTextCount.y = v2_sizeButUpperRow.y * 0.2f;
-		v2_sizePromoCodeInput.x = r_elShop.width * 0.35f;
-		v2_sizePromoCodeInput.y = r_elLowerRow.height * 0.25f;
+		v2_sizePromoCodeInput.x = v2_sizeElShop.x * 0.35f;
+		v2_sizePromoCodeInput.y = v2_sizeElLowerRow.y * 0.25f;
 		v2_sizePromoCodeText.x = v2_sizePromoCodeInput.x * 1.5f;
 		v2_sizePromoCodeText.y = v2_sizePromoCodeInput.y * 4f;
 		v2_sizePromoCodeIcon.x = v2_sizeElLowerRow.y;

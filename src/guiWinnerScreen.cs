@@ -183,10 +183,10 @@ public class guiWinnerScreen : MonoBehaviour {
 			int i_stageNo = int.Parse(s_stagePart.Remove(1, s_stagePart.Length-1));
 			
 			// Finishing with a star, or having one saved from an earlier play, writes a 0-star
-			// entry for the next level of the same stage. Level 18 is the last in a stage, so it
-			// has no next level.
+			// entry for the next level of the same stage unless it has one. Level 18 is the last
+			// in a stage, so it has no next level.
 			if(i_starAmount > 0 || PlayerPrefs.GetInt(s_activeLevel+"_stars") > 0) {
-				if(i_levelNo < 18)
+				if(i_levelNo < 18 && PlayerPrefs.GetInt("S"+i_stageNo.ToString()+"L"+(i_levelNo+1).ToString()+"_stars", -1) == -1)
 					PlayerPrefs.SetInt("S"+i_stageNo.ToString()+"L"+(i_levelNo+1).ToString()+"_stars", 0);
 			}
 			
@@ -631,8 +631,9 @@ public class guiWinnerScreen : MonoBehaviour {
 			b_scoreFinished = true;
 		}
 		// The coin display starts from the total saved before this level's coins were added in
-		// Start. It rises one coin per score step and never goes above the new saved total.
-		if(i_coinsCurrent >= PlayerPrefs.GetInt("itemCoins", 0)) {
+		// Start. It rises one coin per score step, never goes above the new saved total and
+		// shows that total once the score is counted.
+		if(i_coinsCurrent >= PlayerPrefs.GetInt("itemCoins", 0) || b_scoreFinished) {
 			i_coinsCurrent = PlayerPrefs.GetInt("itemCoins", 0);
 			
 		}

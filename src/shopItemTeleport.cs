@@ -85,8 +85,7 @@ public class shopItemTeleport : MonoBehaviour {
 		
 		guiSkin.label.fontSize	= (int)(r_teleportIcon.height*0.5f);
 		
-		// The state switch below still runs while paused or game over; only the icon and its count
-		// are hidden.
+		// While paused or game over, the icon and its count are hidden and the states wait.
 		if(!gameState.b_gameOver && !gameState.b_gamePaused){
 			//draw gui icon
 			GUI.DrawTexture(r_teleportIcon, tex_bombSymbol);
@@ -100,19 +99,20 @@ public class shopItemTeleport : MonoBehaviour {
 		}
 		
 		//State engine behaviour
-		switch (i_state){
-			case 0: 
-				m_guiState_0(); 
-				break;
-			case 1: 
-				m_guiState_1(); 
-				break;
-			case 2: 
-				m_guiState_2(); 
-				break;
-			default:
-				break;
-		}
+		if(!gameState.b_gameOver && !gameState.b_gamePaused)
+			switch (i_state){
+				case 0: 
+					m_guiState_0(); 
+					break;
+				case 1: 
+					m_guiState_1(); 
+					break;
+				case 2: 
+					m_guiState_2(); 
+					break;
+				default:
+					break;
+			}
 	}
 	
 	//----------------------------------------------

@@ -66,9 +66,15 @@ public class LevelTests : Harness
 	}
 
 	[Fact]
-	public void APushAgainstAWallIsRefusedAndShakesTheCube()
+	public void ARollIntoAnotherPlayerCubeOrAPushAgainstAWallIsRefused()
 	{
 		Level();
+		var blue = GameObject.Find("cubeBlue").GetComponent<_cubeBehavior>();
+		blue.cubeType = _cubeBehavior.listCubeType.playerCube;
+		Move("LeftArrow");
+		Assert.Equal(new Vector3(-2.5f, 0.5f, 0.5f), At("cubeBlue"));
+		Assert.Equal(_cubeBehavior.listDirection.none, blue.direction);
+		blue.cubeType = _cubeBehavior.listCubeType.pushableCube;
 		Move("UpArrow", "RightArrow", "DownArrow", "DownArrow");
 		Assert.Equal(2, state.i_lvlPushes);
 		Move("DownArrow");
@@ -203,8 +209,10 @@ public class LevelTests : Harness
 	[Fact]
 	public void APerfectRunEarnsThreeStarsAndReplayOrHomeLeave()
 	{
+		PlayerPrefs.SetInt("S1L5_stars", 2);
 		Winner("S1L4", 2, 0, 1);
 		Do("wait 4");
+		Assert.Equal(2, PlayerPrefs.GetInt("S1L5_stars"));
 		Assert.NotNull(Drawn("el_winnerScreen_icon_star_reverts_glow"));
 		Assert.NotNull(Drawn("el_winnerScreen_icon_star_moves_glow"));
 		Assert.Equal(3, PlayerPrefs.GetInt("S1L4_stars"));

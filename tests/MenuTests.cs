@@ -137,6 +137,7 @@ public class MenuTests : Harness
 	[Theory]
 	[InlineData(299, "Session Time: 0-5 Minutes")]
 	[InlineData(300, "Session Time: 5-10 Minutes")]
+	[InlineData(4000, "Session Time: 60-120 Minutes")]
 	public void PauseStoresTheSessionTimeThatTheNextMenuStartReports(int seconds, string expected)
 	{
 		Play("02_menues");

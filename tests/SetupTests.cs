@@ -110,14 +110,14 @@ public class SetupTests : Harness
 	}
 
 	[Fact]
-	public void AudioMasterTakesStoredVolumesAndFallsBackToFullOutsideTheRange()
+	public void AudioMasterTakesStoredVolumesAndFallsBackToFullWhenUnsetOrOutsideTheRange()
 	{
 		PlayerPrefs.SetFloat("vol_music", 0.2f);
 		PlayerPrefs.SetFloat("vol_sfx", 3f);
 		var master = Load(null, typeof(_audioMaster)).GetComponent<_audioMaster>();
 		Assert.Equal(0.2f, master.f_volMusic);
 		Assert.Equal(1f, master.f_volSFX);
-		Assert.Equal(0f, master.f_volSpeach);
+		Assert.Equal(1f, master.f_volSpeach);
 
 		PlayerPrefs.SetFloat("vol_music", 0.7f);
 		PlayerPrefs.SetFloat("vol_sfx", -1f);
