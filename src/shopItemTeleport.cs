@@ -100,19 +100,19 @@ public class shopItemTeleport : MonoBehaviour {
 		
 		//State engine behaviour
 		if(!gameState.b_gameOver && !gameState.b_gamePaused)
-			switch (i_state){
-				case 0: 
-					m_guiState_0(); 
-					break;
-				case 1: 
-					m_guiState_1(); 
-					break;
-				case 2: 
-					m_guiState_2(); 
-					break;
-				default:
-					break;
-			}
+		switch (i_state){
+			case 0: 
+				m_guiState_0(); 
+				break;
+			case 1: 
+				m_guiState_1(); 
+				break;
+			case 2: 
+				m_guiState_2(); 
+				break;
+			default:
+				break;
+		}
 	}
 	
 	//----------------------------------------------
