@@ -12,7 +12,7 @@ public class CreateRandomValue {
 		while(!IsFairRoll(roll[0], rollRange));
 						
 		// Returns a value from 1 to rollRange.
-		return (roll[0] % (int)rollRange) + 1;
+		return (roll[0] % rollRange) + 1;
     }
 
 	

@@ -166,7 +166,7 @@ public class apsalarEventCollection : MonoBehaviour
 	public static void apsalarLevelPerfectPushes(){
 		// The name comes from the stored lastLevel key rather than the loaded scene, so that key
 		// must be written before this runs.
-		Apsalar.SendEvent(PlayerPrefs.GetString("lastLevel").ToString() + " Solved Perfectly");
+		Apsalar.SendEvent(PlayerPrefs.GetString("lastLevel") + " Solved Perfectly");
 	}
 	//=====================================================================================================
 	
@@ -174,7 +174,7 @@ public class apsalarEventCollection : MonoBehaviour
 	//Send messages to apsalar when a level was won without reverting a push
 	//=====================================================================================================
 	public static void apsalarLevelNoRevertsUsed(){
-		Apsalar.SendEvent(PlayerPrefs.GetString("lastLevel").ToString() + " No Reverts Used");
+		Apsalar.SendEvent(PlayerPrefs.GetString("lastLevel") + " No Reverts Used");
 	}
 	//=====================================================================================================
 	

@@ -76,7 +76,7 @@ public class guiIngameHUD : MonoBehaviour {
 			GUI.DrawTexture(r_elIconBar, tex_elIconbar);
 			// The label font follows the icon bar height each frame; at 1000 px height on the
 			// larger layout the bar is 70 px and the font 52.
-			guiSkin.label.fontSize = (int)((float)v2_sizeElIconBar.y*0.75f);
+			guiSkin.label.fontSize = (int)(v2_sizeElIconBar.y*0.75f);
 			GUI.DrawTexture(r_elCoin, tex_elCoin);		
 			// The shown total is the sum of two stored counters, read from PlayerPrefs on every
 			// GUI event.

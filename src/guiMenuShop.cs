@@ -466,12 +466,12 @@ public class guiMenuShop : MonoBehaviour {
 	
 	// method: calc dynamic sizes for all rects
 	void m_calcSize() {
-		v2_sizeElShop.x = (float)Screen.height * 1.84f * 0.7f;
-		v2_sizeElShop.y = (float)Screen.height * 0.7f;
-		v2_sizeElShopHeader.x = (float)Screen.height * 0.15f * 2.17f;
-		v2_sizeElShopHeader.y = (float)Screen.height * 0.15f;
-		v2_sizeButSmall.x = (float)Screen.height * 0.10f;
-		v2_sizeButSmall.y = (float)Screen.height * 0.10f;
+		v2_sizeElShop.x = Screen.height * 1.84f * 0.7f;
+		v2_sizeElShop.y = Screen.height * 0.7f;
+		v2_sizeElShopHeader.x = Screen.height * 0.15f * 2.17f;
+		v2_sizeElShopHeader.y = Screen.height * 0.15f;
+		v2_sizeButSmall.x = Screen.height * 0.10f;
+		v2_sizeButSmall.y = Screen.height * 0.10f;
 		v2_sizeElLowerRow.x = v2_sizeElShop.x * 0.9f;
 		v2_sizeElLowerRow.y = v2_sizeElShop.x * 0.9f / 5.37f;
 		v2_sizeButUpperRow.x = v2_sizeElShop.y * 0.45f * 0.87f;
@@ -489,18 +489,18 @@ public class guiMenuShop : MonoBehaviour {
 
 		// correct size of buttons on phones
 		if (Screen.width < guiTextCollection.i_maxPhoneScreenWidth) {
-			v2_sizeButSmall.x = (float)Screen.height * 0.13f;
-			v2_sizeButSmall.y = (float)Screen.height * 0.13f;
+			v2_sizeButSmall.x = Screen.height * 0.13f;
+			v2_sizeButSmall.y = Screen.height * 0.13f;
 		}	
 	}
 	
 	// method: calc dynamic positions for all rects
 	void m_calcPositions() {
-		r_elShop = new Rect(((float)Screen.width * 0.5f) - (v2_sizeElShop.x * 0.5f), (float)Screen.height * 0.13f, v2_sizeElShop.x, v2_sizeElShop.y);
-		r_elShopHeader = new Rect((((float)Screen.width * 0.5f) - (v2_sizeElShop.x * 0.5f)), ((float)Screen.height * 0.15f) - v2_sizeElShopHeader.y, v2_sizeElShopHeader.x, v2_sizeElShopHeader.y);
-		r_butHome = new Rect((((float)Screen.width * 0.5f) - (v2_sizeButSmall.x * 1.5f)), (float)Screen.height * 0.85f, v2_sizeButSmall.x, v2_sizeButSmall.y);
-		r_butOptions = new Rect((((float)Screen.width * 0.5f) + (v2_sizeButSmall.x * 0.5f)), (float)Screen.height * 0.85f, v2_sizeButSmall.x, v2_sizeButSmall.y);
-		r_elLowerRow = new Rect(((float)Screen.width * 0.5f) - (v2_sizeElLowerRow.x * 0.5f), (float)Screen.height * 0.51f, v2_sizeElLowerRow.x, v2_sizeElLowerRow.y);
+		r_elShop = new Rect((Screen.width * 0.5f) - (v2_sizeElShop.x * 0.5f), Screen.height * 0.13f, v2_sizeElShop.x, v2_sizeElShop.y);
+		r_elShopHeader = new Rect(((Screen.width * 0.5f) - (v2_sizeElShop.x * 0.5f)), (Screen.height * 0.15f) - v2_sizeElShopHeader.y, v2_sizeElShopHeader.x, v2_sizeElShopHeader.y);
+		r_butHome = new Rect(((Screen.width * 0.5f) - (v2_sizeButSmall.x * 1.5f)), Screen.height * 0.85f, v2_sizeButSmall.x, v2_sizeButSmall.y);
+		r_butOptions = new Rect(((Screen.width * 0.5f) + (v2_sizeButSmall.x * 0.5f)), Screen.height * 0.85f, v2_sizeButSmall.x, v2_sizeButSmall.y);
+		r_elLowerRow = new Rect((Screen.width * 0.5f) - (v2_sizeElLowerRow.x * 0.5f), Screen.height * 0.51f, v2_sizeElLowerRow.x, v2_sizeElLowerRow.y);
 		
 		// react on iOs / non-iOS
 		if (PlayerPrefs.GetInt("iOSGui") == 0) {
@@ -564,10 +564,10 @@ public class guiMenuShop : MonoBehaviour {
 		r_elLowerRowPromoOk = new Rect(r_elShop.center.x + (v2_sizePromoCodeInput.x * 0.55f), r_elLowerRow.center.y + (v2_sizePromoCodeInput.y * 1f), v2_sizeButBuyItem.x, v2_sizeButBuyItem.y);
 		r_elLowerRowPromoIcon = new Rect(r_elShop.center.x - (v2_sizePromoCodeIcon.x * 2.5f), r_elLowerRow.center.y - (v2_sizePromoCodeIcon.y * 0.3f), v2_sizePromoCodeIcon.x, v2_sizePromoCodeIcon.y);
 		r_elLowerRowPromoText = new Rect(r_elLowerRowPromoInput.x, r_elLowerRowPromoIcon.y, v2_sizePromoCodeText.x, v2_sizePromoCodeText.y);
-		r_butBuyItem_1 = new Rect(((float)Screen.width * 0.5f) - (v2_sizeElLowerRow.x * 0.5f), r_elLowerRow.y + r_elLowerRow.height, v2_sizeButBuyItem.x, v2_sizeButBuyItem.y);
+		r_butBuyItem_1 = new Rect((Screen.width * 0.5f) - (v2_sizeElLowerRow.x * 0.5f), r_elLowerRow.y + r_elLowerRow.height, v2_sizeButBuyItem.x, v2_sizeButBuyItem.y);
 		r_butBuyItem_2 = new Rect(r_elShop.center.x - (v2_sizeButBuyItem.x * 1.1f), r_elLowerRow.y + r_elLowerRow.height, v2_sizeButBuyItem.x, v2_sizeButBuyItem.y);
 		r_butBuyItem_3 = new Rect(r_elShop.center.x + (v2_sizeButBuyItem.x * 0.1f), r_elLowerRow.y + r_elLowerRow.height, v2_sizeButBuyItem.x, v2_sizeButBuyItem.y);
-		r_butBuyItem_4 = new Rect(((float)Screen.width * 0.5f) + (v2_sizeElLowerRow.x * 0.5f) - v2_sizeButBuyItem.x, r_elLowerRow.y + r_elLowerRow.height, v2_sizeButBuyItem.x, v2_sizeButBuyItem.y);
+		r_butBuyItem_4 = new Rect((Screen.width * 0.5f) + (v2_sizeElLowerRow.x * 0.5f) - v2_sizeButBuyItem.x, r_elLowerRow.y + r_elLowerRow.height, v2_sizeButBuyItem.x, v2_sizeButBuyItem.y);
 	}
 	
 	// method: play type_1_sound 

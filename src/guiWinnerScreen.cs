@@ -465,7 +465,7 @@ public class guiWinnerScreen : MonoBehaviour {
 				s_pushesPerfect = s_pushesPerfect.Insert(0, "000");
 				break;
 		}
-		GUI.Label(r_textPushes, s_pushesCurrent.ToString()+"/"+s_pushesPerfect.ToString());
+		GUI.Label(r_textPushes, s_pushesCurrent+"/"+s_pushesPerfect);
 	}
 	
 	//

@@ -204,8 +204,8 @@ public class shopItemBomb : MonoBehaviour {
 	void m_calcRects(){
 		// All sizes follow screen height; phones, narrower than i_maxPhoneScreenWidth, get larger
 		// icons placed further right.
-		v2_symbolSize.x = (float)Screen.height*0.07f;
-		v2_symbolSize.y = (float)Screen.height*0.07f;
+		v2_symbolSize.x = Screen.height*0.07f;
+		v2_symbolSize.y = Screen.height*0.07f;
 		
 		r_bombIcon = new Rect(Screen.height*0.09f*7.5f,
 							Screen.height*0.03f,
@@ -218,8 +218,8 @@ public class shopItemBomb : MonoBehaviour {
 							v2_symbolSize.y);
 		
 		if(Screen.width < guiTextCollection.i_maxPhoneScreenWidth){
-			v2_symbolSize.x = (float)Screen.height*0.09f;
-			v2_symbolSize.y = (float)Screen.height*0.09f;
+			v2_symbolSize.x = Screen.height*0.09f;
+			v2_symbolSize.y = Screen.height*0.09f;
 			
 			r_bombIcon = new Rect(Screen.height*0.09f*8.86f+v2_symbolSize.x*0.5f,
 							Screen.height*0.03f,

@@ -328,11 +328,11 @@ public class shopItemTeleport : MonoBehaviour {
 	
 	//----------------------------------------------
 	void m_calcRects(){
-		v2_symbolSize.x = (float)Screen.height*0.07f;
-		v2_symbolSize.y = (float)Screen.height*0.07f;
+		v2_symbolSize.x = Screen.height*0.07f;
+		v2_symbolSize.y = Screen.height*0.07f;
 		
-		r_teleportIcon = new Rect(	(float)Screen.height*0.09f*8.86f,
-									(float)Screen.height*0.03f,
+		r_teleportIcon = new Rect(	Screen.height*0.09f*8.86f,
+									Screen.height*0.03f,
 									v2_symbolSize.x, 
 									v2_symbolSize.y);
 		
@@ -342,11 +342,11 @@ public class shopItemTeleport : MonoBehaviour {
 										v2_symbolSize.y);
 		
 		if(Screen.width < guiTextCollection.i_maxPhoneScreenWidth){
-			v2_symbolSize.x = (float)Screen.height*0.09f;
-			v2_symbolSize.y = (float)Screen.height*0.09f;
+			v2_symbolSize.x = Screen.height*0.09f;
+			v2_symbolSize.y = Screen.height*0.09f;
 			
-			r_teleportIcon = new Rect(	(float)Screen.height*0.09f*8.86f+v2_symbolSize.x*2.0f,
-										(float)Screen.height*0.03f,
+			r_teleportIcon = new Rect(	Screen.height*0.09f*8.86f+v2_symbolSize.x*2.0f,
+										Screen.height*0.03f,
 										v2_symbolSize.x, 
 										v2_symbolSize.y);
 			
