@@ -21,7 +21,7 @@ public class _gizmoDrawBoxCollider : MonoBehaviour {
 		
 		foreach(BoxCollider b in colliders){
 			// Drawn at the world bounds' centre and size.
-			Gizmos.DrawWireCube(b.bounds.center, new Vector3(b.bounds.size.x, b.bounds.size.y, b.bounds.size.z));
+			Gizmos.DrawWireCube(b.bounds.center, b.bounds.size);
 		}
 	}
 }

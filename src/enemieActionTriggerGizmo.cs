@@ -9,7 +9,7 @@ public class enemieActionTriggerGizmo : MonoBehaviour {
 
         Gizmos.color = Color.red;
         Gizmos.DrawSphere(transform.position, 0.25f);
-        Gizmos.DrawWireCube(transform.position, new Vector3(transform.collider.bounds.size.x, transform.collider.bounds.size.y, transform.collider.bounds.size.z));
+        Gizmos.DrawWireCube(transform.position, transform.collider.bounds.size);
 
 	}
 }

@@ -41,12 +41,10 @@ public class enemieHandlerRnd : MonoBehaviour {
 
     void m_playRndAction () {
 
-        int i_enemieNo = 0;
         // The upper bound is exclusive for ints, so every index stays inside the array.
-        i_enemieNo = Random.Range(0, go_enemies.Length);
+        int i_enemieNo = Random.Range(0, go_enemies.Length);
 
-        int i_actionNo = 0;
-        i_actionNo = Random.Range(0, go_actions.Length);
+        int i_actionNo = Random.Range(0, go_actions.Length);
 
         GameObject.Instantiate(go_actions[i_actionNo], go_enemies[i_enemieNo].transform.position, go_actions[i_actionNo].transform.rotation);
 

@@ -38,7 +38,7 @@ public class eyeCandyTrigger_bats : MonoBehaviour {
         Gizmos.DrawSphere(tr_spawnPosition.position, 0.25f);
 
         Gizmos.color = Color.green;
-        Gizmos.DrawWireCube(transform.position, new Vector3(transform.collider.bounds.size.x, transform.collider.bounds.size.y, transform.collider.bounds.size.z));
+        Gizmos.DrawWireCube(transform.position, transform.collider.bounds.size);
 
     }
 }

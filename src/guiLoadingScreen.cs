@@ -27,8 +27,7 @@ public class guiLoadingScreen : MonoBehaviour
 	{
 		// The scene name comes from the LevelToLoad key, which the caller writes before loading
 		// this screen.
-		AsyncOperation async = Application.LoadLevelAsync(PlayerPrefs.GetString("LevelToLoad"));
-		yield return async;
+		yield return Application.LoadLevelAsync(PlayerPrefs.GetString("LevelToLoad"));
 	}
 	
 	void OnGUI()

@@ -194,8 +194,7 @@ public class guiMenuLevelSelect : MonoBehaviour
 		// level labels are drawn next frame.
 		GUI.skin.label.font = fontRockwell;
 		guiSkin.label.fontSize = (int)(v2_sizeButLevel.x * 0.4f);
-		string txtNow = PlayerPrefs.GetString("txtComingSoon");
-		GUI.Label(new Rect(r_elLevelSelectStage_4.x+r_elLevelSelectStage_4.width*0.4f, Screen.height*0.2f, r_elLevelSelectStage_4.width*0.55f, r_elLevelSelectStage_4.height*0.35f), txtNow);
+		GUI.Label(new Rect(r_elLevelSelectStage_4.x+r_elLevelSelectStage_4.width*0.4f, Screen.height*0.2f, r_elLevelSelectStage_4.width*0.55f, r_elLevelSelectStage_4.height*0.35f), PlayerPrefs.GetString("txtComingSoon"));
 		if(GUI.Button(new Rect(r_elLevelSelectStage_4.center.x,Screen.height*0.45f, v2_sizeButLevel.x, v2_sizeButLevel.y), tex_butFB))
 		{
 			Application.OpenURL("http://www.gamestudio.example/jellyjiggle/app_redirect.php");

@@ -30,8 +30,6 @@ public class guiMenuRequester : MonoBehaviour
 		//requester has to be active
 		if(menuManager.b_requesterActive)
 		{
-			string txtLabel = PlayerPrefs.GetString("txtRequesterNotEnoughCoins");
-				
 			// The box has a 1.66:1 ratio. The OK button is half the box width at 3.33:1.
 			Vector2 v2_sizeBgRequester = new Vector2(Screen.height*0.35f*1.66f,Screen.height*0.35f);
 			Vector2 v2_sizeButRequester = new Vector2(v2_sizeBgRequester.x*0.5f,v2_sizeBgRequester.x*0.5f/3.33f);
@@ -43,7 +41,7 @@ public class guiMenuRequester : MonoBehaviour
 			
 
 			GUI.DrawTexture(r_elRequester, tex_elRequesterBox);
-			GUI.Label(r_Label, txtLabel);
+			GUI.Label(r_Label, PlayerPrefs.GetString("txtRequesterNotEnoughCoins"));
 			if(GUI.Button(r_butRequesterOK,tex_butRequesterOK))
 			{
 				menuManager.b_requesterActive = false;

@@ -407,8 +407,7 @@ public class guiWinnerScreen : MonoBehaviour {
 	
 	//
 	private void m_displayTime() {
-		string fillLength = "";
-		fillLength = PlayerPrefs.GetInt("levelTime").ToString();
+		string fillLength = PlayerPrefs.GetInt("levelTime").ToString();
 		// The time is padded to six digits and split into pairs. For example, 12345 becomes
 		// "012345", which is shown as "01:23:45", and 0 is shown as "00:00:00". Values longer than
 		// six digits get no padding.
