@@ -45,9 +45,9 @@ public class _checkPoint : MonoBehaviour {
 		// The match effect spawns once per match, 1.9 units above the tile, and not after the game
 		// is won.
 		if(!gameState.b_gameWon && b_itemMatch) {
-			Vector3 v3_mi = transform.position;
-			v3_mi.y += 1.9f;
-			Instantiate(go_checkpointMatch, v3_mi, go_checkpointMatch.transform.rotation);
+			Vector3 v3_matchEffectPos = transform.position;
+			v3_matchEffectPos.y += 1.9f;
+			Instantiate(go_checkpointMatch, v3_matchEffectPos, go_checkpointMatch.transform.rotation);
 			b_itemMatch = false;
 		}
 	}

@@ -18,14 +18,14 @@ public class _cubeTrapDetection : MonoBehaviour {
 		
 	bool m_checkDirections() {
 		RaycastHit hit1, hit2;
-		bool bo_state = false;
+		bool b_trapped = false;
 		// Check both checks positive and negative directions on all planes.
 		Physics.Raycast(transform.position, Vector3.forward, out hit1, f_rayLenght);
 		Physics.Raycast(transform.position, Vector3.left, out hit2, f_rayLenght);
 		if(hit1.collider != null && hit2.collider != null) {
 			// Matches by object name, so a bounds collider must be named exactly "LevelBounds".
 			if(hit1.collider.name == s_targetLabel && hit2.collider.name == s_targetLabel) {
-				bo_state = true;
+				b_trapped = true;
 			}
 		}
 		
@@ -33,7 +33,7 @@ public class _cubeTrapDetection : MonoBehaviour {
 		Physics.Raycast(transform.position, -Vector3.left, out hit2, f_rayLenght);
 		if(hit1.collider != null && hit2.collider != null) {
 			if(hit1.collider.name == s_targetLabel && hit2.collider.name == s_targetLabel) {
-				bo_state = true;
+				b_trapped = true;
 			}
 		}
 		
@@ -41,7 +41,7 @@ public class _cubeTrapDetection : MonoBehaviour {
 		Physics.Raycast(transform.position, Vector3.left, out hit2, f_rayLenght);
 		if(hit1.collider != null && hit2.collider != null) {
 			if(hit1.collider.name == s_targetLabel && hit2.collider.name == s_targetLabel) {
-				bo_state = true;
+				b_trapped = true;
 			}
 		}
 		
@@ -49,10 +49,10 @@ public class _cubeTrapDetection : MonoBehaviour {
 		Physics.Raycast(transform.position, -Vector3.left, out hit2, f_rayLenght);
 		if(hit1.collider != null && hit2.collider != null) {
 			if(hit1.collider.name == s_targetLabel && hit2.collider.name == s_targetLabel) {
-				bo_state = true;
+				b_trapped = true;
 			}
 		}
 		// True when any of the four corners is walled; walls on opposite sides alone do not count.
-		return bo_state;
+		return b_trapped;
 	}
 }

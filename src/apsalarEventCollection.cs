@@ -186,7 +186,7 @@ public class apsalarEventCollection : MonoBehaviour
 		// nothing to report.
 		if(PlayerPrefs.GetInt("SessionTime",0)>0){
 			// The thresholds are in seconds: 300 is 5 minutes and 3600 is 60 minutes.
-			float[] SessionTime = new float[5]{300, //5min
+			float[] f_sessionLimits = new float[5]{300, //5min
 				600,//10min
 				1200,//20min
 				3600,//60min
@@ -194,22 +194,22 @@ public class apsalarEventCollection : MonoBehaviour
 			};
 			// Each branch takes what is below its upper bound: 299 falls into the first branch and
 			// 300 into the second. From 20 to 30 minutes there is no label, so it counts as 30-60.
-			if(PlayerPrefs.GetInt("SessionTime",0) < SessionTime[0]){
+			if(PlayerPrefs.GetInt("SessionTime",0) < f_sessionLimits[0]){
 				//0-5 mins
 				Apsalar.SendEvent("Session Time: 0-5 Minutes");
-			}else if(PlayerPrefs.GetInt("SessionTime",0) < SessionTime[1]){
+			}else if(PlayerPrefs.GetInt("SessionTime",0) < f_sessionLimits[1]){
 				//5-10 mins
 				Apsalar.SendEvent("Session Time: 5-10 Minutes");
-			}else if(PlayerPrefs.GetInt("SessionTime",0) < SessionTime[2]){
+			}else if(PlayerPrefs.GetInt("SessionTime",0) < f_sessionLimits[2]){
 				//10-20 mins
 				Apsalar.SendEvent("Session Time: 10-20 Minutes");
-			}else if(PlayerPrefs.GetInt("SessionTime",0) < SessionTime[3]){
+			}else if(PlayerPrefs.GetInt("SessionTime",0) < f_sessionLimits[3]){
 				//30-60 mins
 				Apsalar.SendEvent("Session Time: 30-60 Minutes");
-			}else if(PlayerPrefs.GetInt("SessionTime",0) < SessionTime[4]){
+			}else if(PlayerPrefs.GetInt("SessionTime",0) < f_sessionLimits[4]){
 				//60-120 mins
 				Apsalar.SendEvent("Session Time: 60-120 Minutes");
-			}else if(PlayerPrefs.GetInt("SessionTime",0) >= SessionTime[4]){
+			}else if(PlayerPrefs.GetInt("SessionTime",0) >= f_sessionLimits[4]){
 				//More than 120 mins
 				Apsalar.SendEvent("Session Time: >120 Minutes");
 			}

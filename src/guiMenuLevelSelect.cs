@@ -25,8 +25,8 @@ public class guiMenuLevelSelect : MonoBehaviour
 	private int i_stage_3;
 	private int i_stage_4;
 	private int i_targetPosition;
-	private int i_frameSwitchCount_A;
-	private int i_frameSwitchCount_B;
+	private int i_mouseX_A;
+	private int i_mouseX_B;
 	private bool b_frameSwitch;
 	
 	//TEXTURES
@@ -221,8 +221,8 @@ public class guiMenuLevelSelect : MonoBehaviour
 				// The stars key is "S<stage>L<level>_stars". A missing key (-1) means locked; 0 to
 				// 3 is the star count of an open level. Any other value draws nothing. Levels
 				// count row by row, so row 1, column 2 is level 9.
-				int itemCount = PlayerPrefs.GetInt("S"+i_stage.ToString()+"L"+ i_levelCount.ToString() + "_stars", -1);
-				switch(itemCount)
+				int i_stars = PlayerPrefs.GetInt("S"+i_stage.ToString()+"L"+ i_levelCount.ToString() + "_stars", -1);
+				switch(i_stars)
 				{
 				case -1:
 					GUI.DrawTexture(r_button[i,j], tex_butLevelLocked);
@@ -245,7 +245,7 @@ public class guiMenuLevelSelect : MonoBehaviour
 					break;
 				}
 				// Numbers are drawn over every open level but not over locked ones.
-				if(itemCount != -1) 
+				if(i_stars != -1) 
 					GUI.Label(r_button[i,j], i_levelCount.ToString());
 				i_levelCount++;
 			}
@@ -308,8 +308,8 @@ public class guiMenuLevelSelect : MonoBehaviour
 			PlayerPrefs.SetInt("LevelSelectTargetPosition", 0);
 			// Both samples start at the press x, so the drag delta is zero on the press frame and
 			// the panels do not jump.
-			i_frameSwitchCount_A = (int)Input.mousePosition.x;
-			i_frameSwitchCount_B = (int)Input.mousePosition.x;
+			i_mouseX_A = (int)Input.mousePosition.x;
+			i_mouseX_B = (int)Input.mousePosition.x;
 		}
 		
 		if(Input.GetMouseButton(0))
@@ -322,19 +322,19 @@ public class guiMenuLevelSelect : MonoBehaviour
 		// older one is then the x change since the call before.
 		if(b_frameSwitch)
 		{
-			i_frameSwitchCount_A = (int)Input.mousePosition.x;
+			i_mouseX_A = (int)Input.mousePosition.x;
 			b_frameSwitch = false;
 		}
 		else
 		{
-			i_frameSwitchCount_B = (int)Input.mousePosition.x;
+			i_mouseX_B = (int)Input.mousePosition.x;
 			b_frameSwitch = true;
 		}
 		
 		if(Input.GetMouseButton(0))
 		{
 			m_findNewTargetPosition();
-			i_stagePositionNow = i_stagePositionNow + (b_frameSwitch ? i_frameSwitchCount_B - i_frameSwitchCount_A : i_frameSwitchCount_A - i_frameSwitchCount_B);
+			i_stagePositionNow = i_stagePositionNow + (b_frameSwitch ? i_mouseX_B - i_mouseX_A : i_mouseX_A - i_mouseX_B);
 		}
 		
 		if(releaseSwitch)

@@ -14,19 +14,19 @@ public class guiMenuMain : MonoBehaviour
 	private Texture2D tex_butOptions;
 	private Texture2D tex_butShop;
 	private Texture2D tex_butFacebook;
-	private Texture2D tex_butGamecenter;
+	private Texture2D tex_butTwitter;
 	
 	private Rect r_butPlay;
 	private Rect r_butOptions;
 	private Rect r_butShop;
 	private Rect r_butFacebook;
-	private Rect r_butGamecenter;
+	private Rect r_butTwitter;
 	
 	private bool b_doOnce = true;
 	
 	private Vector2 v2_sizeButLarge = new Vector2(0,0);
 	private Vector2 v2_sizeButSmall = new Vector2(0,0);
-	private Vector2 v2_sizeButFbGc = new Vector2(0,0);
+	private Vector2 v2_sizeButFbTw = new Vector2(0,0);
 
 	// Use this for initialization
 	void Start () 
@@ -65,7 +65,7 @@ public class guiMenuMain : MonoBehaviour
 				menuManager.i_activeMenu = 2;
 			}
 
-			if(GUI.Button(r_butGamecenter,tex_butGamecenter))
+			if(GUI.Button(r_butTwitter,tex_butTwitter))
 			{	m_playButtonSoundType_2();
 				Application.OpenURL("https://twitter.com/ExampleStudio");
 			}
@@ -84,7 +84,7 @@ public class guiMenuMain : MonoBehaviour
 		tex_butOptions = Resources.Load("but_shared_options_small_dark") as Texture2D;	
 		tex_butShop = Resources.Load("but_shared_shop_small_dark") as Texture2D;	
 		tex_butFacebook = Resources.Load("but_mainMenu_facebook_green") as Texture2D;	
-		tex_butGamecenter = Resources.Load("but_levelScreen_twitter_green") as Texture2D;	
+		tex_butTwitter = Resources.Load("but_levelScreen_twitter_green") as Texture2D;	
 		
 	}
 	
@@ -101,8 +101,8 @@ public class guiMenuMain : MonoBehaviour
 		v2_sizeButSmall.x = Screen.height*0.1f;
 		v2_sizeButSmall.y = Screen.height*0.1f;
 		
-		v2_sizeButFbGc.x = Screen.height*0.10f;
-		v2_sizeButFbGc.y = Screen.height*0.10f;
+		v2_sizeButFbTw.x = Screen.height*0.10f;
+		v2_sizeButFbTw.y = Screen.height*0.10f;
 
 		if(Screen.width<guiTextCollection.i_maxPhoneScreenWidth)
 		{
@@ -129,9 +129,9 @@ public class guiMenuMain : MonoBehaviour
 		r_butOptions = new Rect(Screen.width*0.5f+v2_sizeButLarge.x*1.5f,Screen.height*0.80f-v2_sizeButSmall.y*0.5f,v2_sizeButSmall.x,v2_sizeButSmall.y);
 
 		// The corner buttons are centred at 5% and 95% of the width.
-		r_butGamecenter = new Rect(Screen.width*0.05f-v2_sizeButFbGc.x*0.5f,Screen.width*0.05f-v2_sizeButFbGc.x*0.5f,v2_sizeButFbGc.x,v2_sizeButFbGc.y);
+		r_butTwitter = new Rect(Screen.width*0.05f-v2_sizeButFbTw.x*0.5f,Screen.width*0.05f-v2_sizeButFbTw.x*0.5f,v2_sizeButFbTw.x,v2_sizeButFbTw.y);
 		
-		r_butFacebook = new Rect(Screen.width*0.95f-v2_sizeButFbGc.x*0.5f,Screen.width*0.05f-v2_sizeButFbGc.x*0.5f,v2_sizeButFbGc.x,v2_sizeButFbGc.y);
+		r_butFacebook = new Rect(Screen.width*0.95f-v2_sizeButFbTw.x*0.5f,Screen.width*0.05f-v2_sizeButFbTw.x*0.5f,v2_sizeButFbTw.x,v2_sizeButFbTw.y);
 	}
 	
 	void m_playButtonSoundType_1()

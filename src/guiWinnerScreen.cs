@@ -407,33 +407,33 @@ public class guiWinnerScreen : MonoBehaviour {
 	
 	//
 	private void m_displayTime() {
-		string fillLength = PlayerPrefs.GetInt("levelTime").ToString();
+		string s_time = PlayerPrefs.GetInt("levelTime").ToString();
 		// The time is padded to six digits and split into pairs. For example, 12345 becomes
 		// "012345", which is shown as "01:23:45", and 0 is shown as "00:00:00". Values longer than
 		// six digits get no padding.
-		switch (6-fillLength.Length) {
+		switch (6-s_time.Length) {
 				case 1: 
-					fillLength = fillLength.Insert(0, "0");
+					s_time = s_time.Insert(0, "0");
 					break;
 				case 2: 
-					fillLength = fillLength.Insert(0, "00");
+					s_time = s_time.Insert(0, "00");
 					break;
 				case 3: 
-					fillLength = fillLength.Insert(0, "000");
+					s_time = s_time.Insert(0, "000");
 					break;
 				case 4: 
-					fillLength = fillLength.Insert(0, "0000");
+					s_time = s_time.Insert(0, "0000");
 					break;
 				case 5: 
-					fillLength = fillLength.Insert(0, "00000");
+					s_time = s_time.Insert(0, "00000");
 					break;
 				case 6: 
-					fillLength = fillLength.Insert(0, "000000");
+					s_time = s_time.Insert(0, "000000");
 					break;
 		}		
-		fillLength = fillLength.Insert(2, ":");
-		fillLength = fillLength.Insert(5, ":");	
-		GUI.Label(r_textTime, fillLength);
+		s_time = s_time.Insert(2, ":");
+		s_time = s_time.Insert(5, ":");	
+		GUI.Label(r_textTime, s_time);
 	}
 	
 	//

@@ -16,37 +16,37 @@ public class promoCodeParser : MonoBehaviour {
 	/// </summary>
 	public static void m_parseCode(string s_code)
 	{
-		char parseCode = '#';
-		char parseValue = '.';
+		char entrySeparator = '#';
+		char valueSeparator = '.';
 		
-		int sl2 = 0;
-		int sl3 = 0;
+		int stage2 = 0;
+		int stage3 = 0;
 		int coins = 0;
 		int bombs = 0;
 		int teleports = 0;
 		
-		string[] data = s_code.Split(parseCode);
+		string[] entries = s_code.Split(entrySeparator);
 		
-		foreach(string s in data)
+		foreach(string s in entries)
 		{
-			string[] vk = s.Split(parseValue);
+			string[] keyValue = s.Split(valueSeparator);
 			
-			switch(vk[0])
+			switch(keyValue[0])
 			{
 			case "L":
-				if(vk[1] == "2"){sl2 = 1;}
-				else if(vk[1] == "3"){sl3 = 1;}
+				if(keyValue[1] == "2"){stage2 = 1;}
+				else if(keyValue[1] == "3"){stage3 = 1;}
 				break;
 			case "C":
 				// An entry without '.' or with a non-numeric count throws here, and nothing is
 				// saved.
-				coins = int.Parse(vk[1]);
+				coins = int.Parse(keyValue[1]);
 				break;
 			case "B":
-				bombs = int.Parse(vk[1]);
+				bombs = int.Parse(keyValue[1]);
 				break;
 			case "P":
-				teleports = int.Parse(vk[1]);
+				teleports = int.Parse(keyValue[1]);
 				break;
 			}
 		}
@@ -54,12 +54,12 @@ public class promoCodeParser : MonoBehaviour {
 		
 		#region ASSIGN PARSED VALUES
 
-		if(sl2 == 1){
+		if(stage2 == 1){
 			PlayerPrefs.SetInt("stage2Active", 1);
 			// Unlocking a stage also resets its first level's stars to 0.
 			PlayerPrefs.SetInt("S2L1_stars", 0);
 		}
-		if(sl3 == 1){
+		if(stage3 == 1){
 			PlayerPrefs.SetInt("stage3Active", 1);
 			PlayerPrefs.SetInt("S3L1_stars", 0);
 		}
