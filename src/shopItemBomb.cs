@@ -177,7 +177,7 @@ public class shopItemBomb : MonoBehaviour {
 		Physics.Raycast(ray, out hit, Mathf.Infinity, i_layerRaycast);
 		
 		if (hit.collider != null){
-			if(hit.collider.tag == "Bombable") {
+			if(hit.collider.tag == s_tag) {
 				Vector3 destroyedPos = hit.collider.transform.position;
 				// The effect spawns half a unit below the cube centre.
 				destroyedPos.y -= 0.5f;
