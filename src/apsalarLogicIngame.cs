@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Този логика компонент за процес в логиката по събитията в нивото
+/// This logic component handles the level's analytics events.
 /// </summary>
 public class apsalarLogicIngame : MonoBehaviour {
 	

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Този логика компонент предава масове събщите в apsalarEventCollection.ss при стартирани сцени.
+/// This logic component sends the events of apsalarEventCollection.cs when a scene starts.
 /// </summary>
 public class apsalarLogicMenues : MonoBehaviour {
 	/// <summary>

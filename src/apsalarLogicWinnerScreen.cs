@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Този логика компонент сещя случaите за събития в нивото
+/// This logic component handles the winner screen's analytics events.
 /// </summary>
 public class apsalarLogicWinnerScreen : MonoBehaviour
 {

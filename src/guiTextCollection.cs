@@ -7,7 +7,7 @@ using UnityEngine;
 public class guiTextCollection : MonoBehaviour {
 
     /// <summary>
-    /// Not read by any shown code.
+    /// Screens narrower than this many pixels get the larger phone layout.
     /// </summary>
     public static int i_maxPhoneScreenWidth = 1500;
 
